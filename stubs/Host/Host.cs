@@ -1,7 +1,12 @@
-// Stand-in for the time-tracking host that loads this plug-in: the desktop program can't be had
-// here, so this holds only the plug-in types and members that the plug-in uses.
+// Stand-in for the time-tracking host that loads this plug-in, which can't be had here: the
+// plug-in types that it uses, and a Main that loads plug-ins and asks them for documents.
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using Finkit.ManicTime.Plugins.Documents;
+using Finkit.ManicTime.Shared;
 
 namespace Finkit.ManicTime.Plugins
 {
@@ -14,7 +19,6 @@ namespace Finkit.ManicTime.Plugins
 		void RegisterInstance<T>(T instance);
 	}
 
-	// The host's registry, handed to each plug-in; it keeps what they register.
 	public class ServiceRegistry : IServiceRegistry
 	{
 		public List<object> Instances = new List<object>();
@@ -24,13 +28,33 @@ namespace Finkit.ManicTime.Plugins
 			Instances.Add(instance);
 		}
 	}
+
+	public class Program
+	{
+		public static void Main(string[] args)
+		{
+			ServiceRegistry registry = new ServiceRegistry();
+			foreach (string file in Directory.GetFiles(args[0], "*.dll"))
+				foreach (Type type in Assembly.LoadFrom(file).GetTypes())
+					if (type.IsDefined(typeof(PluginAttribute), false))
+						Activator.CreateInstance(type, registry);
+			for (int i = 1; i + 1 < args.Length; i += 2)
+			{
+				ApplicationInfo application = new ApplicationInfo { ProcessName = args[i], WindowTitle = args[i + 1] };
+				DocumentInfo document = null;
+				foreach (IDocumentRetreiver retreiver in registry.Instances.OfType<IDocumentRetreiver>())
+					document = document ?? retreiver.GetDocument(application);
+				Console.WriteLine(args[i] + " \"" + args[i + 1] + "\": " + (document == null ? "no document" : document.DocumentName));
+			}
+		}
+	}
 }
 
 namespace Finkit.ManicTime.Plugins.Documents
 {
 	public interface IDocumentRetreiver
 	{
-		DocumentInfo GetDocument(Finkit.ManicTime.Shared.ApplicationInfo application);
+		DocumentInfo GetDocument(ApplicationInfo application);
 	}
 
 	public class DocumentRetreiverAttribute : Attribute
